@@ -29,9 +29,11 @@ namespace ModeClassLibrary
                 // this method.
                 backgroudImg = Image.FromFile(fileName);
             }
+            // A fallback font made here is disposed at the end; a caller's font is left to the caller.
+            Font defaultFont = null;
             if (myfont ==null)
             {
-                myfont = new System.Drawing.Font("宋体", (float)12);
+                myfont = defaultFont = new System.Drawing.Font("宋体", (float)12);
             }
             // A Color built from ARGB 0, such as default(Color), reports its Name as "0", so an
             // unset color falls back to black.
@@ -140,6 +142,13 @@ namespace ModeClassLibrary
 
             #region 释放资源
             g.Dispose();
+
+            brush.Dispose();
+
+            if (defaultFont != null)
+            {
+                defaultFont.Dispose();
+            }
 
             map.Dispose();
 
