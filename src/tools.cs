@@ -33,13 +33,13 @@ namespace ModeClassLibrary
             Font defaultFont = null;
             if (myfont ==null)
             {
-                myfont = defaultFont = new System.Drawing.Font("宋体", (float)12);
+                myfont = defaultFont = new Font("宋体", 12);
             }
             // A Color built from ARGB 0, such as default(Color), reports its Name as "0", so an
             // unset color falls back to black.
             if (fontcolor.Name=="0")
             {
-                fontcolor = System.Drawing.Color.Black;
+                fontcolor = Color.Black;
             }
 
             if (list==null || list.Length==0)
