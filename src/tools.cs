@@ -52,9 +52,6 @@ namespace ModeClassLibrary
 
             float vspace = fsize / 2;               //字符串之间的距离          
           
-            float co_x = 0;                                //显示区域的左上角坐标
-            float co_y = 0;
-
             float width = 0;                               //显示区域的边界
             // The last line gets no gap after it. For example, three lines at size 12 give 3 * (12
             // + 6) - 6 = 48.
@@ -73,7 +70,6 @@ namespace ModeClassLibrary
 
 
 
-            RectangleF rect = new RectangleF(co_x, co_y, width, height);
             #endregion
 
             #region 将文字添加到背景图，创建画图对象
